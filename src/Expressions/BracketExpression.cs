@@ -131,11 +131,14 @@ namespace Velrozo.Calq.Expressions
 				// to the subexpression.
 				case ',':
 				{
-					
+					if (closed)
+						return this;
 					break;
 				}
 				case '.':
 				{
+					if (closed)
+						return this;
 					break;
 				}
 			}

@@ -156,8 +156,8 @@ namespace Velrozo.Calq.Expressions
 			// pending negative number and not two operators.
 			Expression rightestChild = RightestRight;
 
-			// check if the righthand is a bracket containing a number
-			if (righthand.GetType() == openBracket.GetType() && righthand.CanCalculate == false)
+			// check if an open bracket lies on the right side, however deep
+			if (righthand.DeeperBracket)
 			{
 				SetRighthand((Expression)righthand.AddCharacter(ch));
 				return this;
@@ -215,7 +215,7 @@ namespace Velrozo.Calq.Expressions
 				}
 				case '(':
 				{
-					if (righthand == null || rightestChild.StringValue.Length == 0)
+					if (righthand == null || righthand.StringValue.Length == 0)
 					{
 						SetRighthand(new BracketExpression());
 					}
