@@ -498,9 +498,9 @@ namespace Velrozo.Calq
 
 		private void SetIconTooltip(string value)
 		{
-			// NotifyIcon.Text is limited to 63 characters in this framework; a longer calculation
-			// string throws.
-			notifyIcon.Text = value;
+			// NotifyIcon.Text takes at most 63 characters and, under Mono, no null: the tooltip
+			// shows what fits.
+			notifyIcon.Text = value == null ? "" : value.Substring(0, Math.Min(value.Length, 63));
 		}
 
 	}
