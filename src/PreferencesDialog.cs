@@ -144,11 +144,11 @@ namespace Velrozo.Calq
             // Load the preference settings
             try
             {
-                // UserAppDataPath ends in a version folder, so cutting at the last backslash
+                // UserAppDataPath ends in a version folder, so cutting at the last separator
                 // stores the file one level up. Every build then reads the same file, and the
                 // fixed file name keeps the format apart.
-                string strBasePath = Application.UserAppDataPath.Substring(0, Application.UserAppDataPath.LastIndexOf("\\"));
-                string strFile = strBasePath + "\\CalqPrefs_1_3_1.xml";
+                string strBasePath = Application.UserAppDataPath.Substring(0, Application.UserAppDataPath.LastIndexOf(Path.DirectorySeparatorChar));
+                string strFile = strBasePath + Path.DirectorySeparatorChar + "CalqPrefs_1_3_1.xml";
                 // Any failure here (missing file, unreadable file, or a field layout that no
                 // longer matches PreferenceData) drops to the catch block and loads the defaults
                 // below.
@@ -1501,6 +1501,7 @@ namespace Velrozo.Calq
             this.hotkeyDropdown.Name = "hotkeyDropdown";
             this.hotkeyDropdown.Size = new System.Drawing.Size(56, 21);
             this.hotkeyDropdown.TabIndex = 23;
+            this.hotkeyDropdown.SelectedIndexChanged += new System.EventHandler(this.hotkeyDropdown_SelectedIndexChanged);
             // 
             // activationKeyLabel
             // 
@@ -2021,8 +2022,8 @@ namespace Velrozo.Calq
             }
             
             // Save preferences
-            string strBasePath = Application.UserAppDataPath.Substring(0, Application.UserAppDataPath.LastIndexOf("\\"));
-            string strFile = strBasePath + "\\CalqPrefs_1_3_1.xml";
+            string strBasePath = Application.UserAppDataPath.Substring(0, Application.UserAppDataPath.LastIndexOf(Path.DirectorySeparatorChar));
+            string strFile = strBasePath + Path.DirectorySeparatorChar + "CalqPrefs_1_3_1.xml";
             // FileMode.Create truncates any existing file, so if serializing fails partway the old
             // preferences are lost.
             Stream stream = new FileStream(strFile, FileMode.Create);
