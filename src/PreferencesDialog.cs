@@ -2017,8 +2017,8 @@ namespace Velrozo.Calq
             {
                 // The key is read from Text rather than SelectedItem, so a letter typed into the
                 // box is also accepted.
-                if (stdCalcKey[i].Text != "" && stdCalcText[i].Text != "" && !prefs.standardCalculations.Contains(stdCalcKey[i].Text))
-                    prefs.standardCalculations.Add(stdCalcKey[i].Text, stdCalcText[i].Text);
+                if (stdCalcKey[i].Text != "" && stdCalcText[i].Text != "" && !prefs.standardCalculations.Contains(stdCalcKey[i].Text.ToUpper()))
+                    prefs.standardCalculations.Add(stdCalcKey[i].Text.ToUpper(), stdCalcText[i].Text);
             }
             
             // Save preferences

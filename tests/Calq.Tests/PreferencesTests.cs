@@ -26,6 +26,25 @@ namespace Calq.Tests
 		}
 
 		[Fact]
+		public void StandardCalculationKeyTypedInLowerCaseIsTaken()
+		{
+			ComboBox key = Control<ComboBox>("stdCalcKey1");
+			Control<TabControl>("preferenceTab").SelectedIndex = 2;
+			Prefs.Show();
+			Assert.True(Until(() => Prefs.Visible));
+			Xdotool(string.Format("mousemove {0} {1}", Prefs.Left + Prefs.Width / 2, Prefs.Top + Prefs.Height / 2));
+			Assert.True(Until(() => key.Focus()));
+			Xdotool("type t");
+			Assert.True(Until(() => key.Text == "t"));
+			Control<TextBox>("stdCalcText1").Text = "*2";
+			PressOk();
+
+			Form.Type("3t=");
+
+			Assert.Equal("6", Shown);
+		}
+
+		[Fact]
 		public void DigitHotkeyForcesCtrl()
 		{
 			CheckBox ctrl = Control<CheckBox>("ctrlCheckbox");
