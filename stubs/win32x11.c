@@ -186,9 +186,11 @@ BOOL UpdateLayeredWindow(void *hwnd, DC *hdcDst, POINT *pptDst, SIZE *psize, DC 
 	dw = w - attributes.width;
 	dh = h - attributes.height;
 	if (dx || dy || dw || dh) {
-		for (top = window; XQueryTree(dpy, top, &root, &parent, &children, &count) && parent != root; top = parent)
+		for (top = window; XQueryTree(dpy, top, &root, &parent, &children, &count); top = parent) {
 			XFree(children);
-		XFree(children);
+			if (parent == root)
+				break;
+		}
 		XGetWindowAttributes(dpy, top, &attributes);
 		XMoveResizeWindow(dpy, top, attributes.x + dx, attributes.y + dy, attributes.width + dw, attributes.height + dh);
 		XGetWindowAttributes(dpy, window, &attributes);
