@@ -64,14 +64,19 @@ static int on_error(Display *d, XErrorEvent *e)
 	return previous_handler ? previous_handler(d, e) : 0;
 }
 
+static void put_image(Layer *layer)
+{
+	XPutImage(dpy, layer->overlay, DefaultGC(dpy, DefaultScreen(dpy)), layer->image,
+		0, 0, 0, 0, layer->image->width, layer->image->height);
+}
+
 static void handle(XEvent *ev)
 {
 	int i;
 	if (ev->type == Expose && ev->xexpose.count == 0) {
 		for (i = 0; i < MAX_ENTRIES; i++)
 			if (layers[i].image && layers[i].overlay == ev->xexpose.window)
-				XPutImage(dpy, layers[i].overlay, DefaultGC(dpy, DefaultScreen(dpy)), layers[i].image,
-					0, 0, 0, 0, layers[i].image->width, layers[i].image->height);
+				put_image(&layers[i]);
 	} else if (ev->type == KeyPress) {
 		unsigned int state = ev->xkey.state & (ShiftMask | ControlMask | Mod1Mask | Mod4Mask);
 		for (i = 0; i < MAX_ENTRIES; i++) {
@@ -236,7 +241,7 @@ BOOL UpdateLayeredWindow(void *hwnd, DC *hdcDst, POINT *pptDst, SIZE *psize, DC 
 	layer->image = XCreateImage(dpy, attributes.visual, attributes.depth, ZPixmap, 0, (char *)pixels, w, h, 32, 0);
 	XResizeWindow(dpy, layer->overlay, w, h);
 	XRaiseWindow(dpy, layer->overlay);
-	XPutImage(dpy, layer->overlay, DefaultGC(dpy, DefaultScreen(dpy)), layer->image, 0, 0, 0, 0, w, h);
+	put_image(layer);
 	return end();
 }
 

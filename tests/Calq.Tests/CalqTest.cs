@@ -63,21 +63,27 @@ namespace Calq.Tests
 			get { return Path.Combine(Path.GetDirectoryName(Application.UserAppDataPath), "CalqPrefs_1_3_1.xml"); }
 		}
 
+		/// <summary>
+		/// The class that declares the private members: CalqForm for the TestForm
+		/// </summary>
+		private static Type Declaring(object owner)
+		{
+			return owner is CalqForm ? typeof(CalqForm) : owner.GetType();
+		}
+
 		protected static T Get<T>(object owner, string field)
 		{
-			Type type = owner is CalqForm ? typeof(CalqForm) : owner.GetType();
-			return (T)type.GetField(field, Private).GetValue(owner);
+			return (T)Declaring(owner).GetField(field, Private).GetValue(owner);
 		}
 
 		protected static void Set(object owner, string field, object value)
 		{
-			owner.GetType().GetField(field, Private).SetValue(owner, value);
+			Declaring(owner).GetField(field, Private).SetValue(owner, value);
 		}
 
 		protected static void Call(object owner, string method, params object[] args)
 		{
-			Type type = owner is CalqForm ? typeof(CalqForm) : owner.GetType();
-			type.GetMethod(method, Private).Invoke(owner, args);
+			Declaring(owner).GetMethod(method, Private).Invoke(owner, args);
 		}
 
 		protected string Shown
