@@ -314,7 +314,7 @@ namespace Velrozo.Calq
 				}
 			}
 			// The key is upper-cased, so the quit key matches in either case.
-			if (e.KeyChar .ToString().ToUpper() == CalqForm.Prefs.QuitKey)
+			else if (e.KeyChar .ToString().ToUpper() == CalqForm.Prefs.QuitKey)
 			{
 				notifyIcon.Visible = false;
 				Application.Exit();
