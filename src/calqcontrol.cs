@@ -136,9 +136,11 @@ namespace Velrozo.Calq
 			Graphics canvas = Graphics.FromImage(bitmap);
 			// The Transparency preference is used as the alpha value, so it must be between 0 and
 			// 255 or Color.FromArgb throws.
+			Brush background = new SolidBrush(Color.FromArgb(CalqForm.Prefs.Transparency, Color.Gray));
 			FillRoundRect(canvas,
-						  new SolidBrush(Color.FromArgb(CalqForm.Prefs.Transparency, Color.Gray)),
+						  background,
 						  x, y, width, height, 40);
+			background.Dispose();
 			// Draw values
 			DrawStringRight(canvas);
 			DrawCalq(canvas);
@@ -317,6 +319,7 @@ namespace Velrozo.Calq
 		public void Clear()
 		{
 			expression = new Expressions.NumberExpression();
+			history.Deactivate();
 		}
 		public bool MemoryFilled
 		{
