@@ -2044,10 +2044,12 @@ namespace Velrozo.Calq
 
         /// <summary>
         /// Keeps each key bound to at most one action. Any other dropdown holding the same item is
-        /// reset to "".
+        /// reset to "". The "" item binds no key, so choosing it takes nothing off the others.
         /// </summary>
         private void NewKeySelected(System.Windows.Forms.ComboBox dropdown)
         {
+            if ((string)dropdown.SelectedItem == "")
+                return;
             // The items are string literals, which the compiler interns, so equal letters in
             // different dropdowns are the same object. That lets the reference comparison with ==
             // find them.
