@@ -86,6 +86,12 @@ namespace Calq.Tests
 			Form.Type("\u001b");
 			Assert.True(panel.Escaped);
 			Assert.False(panel.Locked);
+
+			// Escape hides, and is not typed as well: a digit still starts afresh from history.
+			Form.Type("2+3=");
+			Form.Press(Keys.Up);
+			Form.Type("\u001b4");
+			Assert.Equal("4", Shown);
 		}
 
 		[Fact]
@@ -133,7 +139,8 @@ namespace Calq.Tests
 		public void PanelHidesAfterTheDelayWithoutInputAndClearsIt()
 		{
 			Form.ShowPanel();
-			Form.Type("12");
+			Form.Type("12+3=");
+			Form.Press(Keys.Up);
 			Set(Get<CalqPanel>(Form, "calqPanel"), "lastActivity", DateTime.Now.AddSeconds(-6));
 
 			for (int i = 0; i < 40 && Form.Visible; i++)
