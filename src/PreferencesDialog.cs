@@ -1147,6 +1147,7 @@ namespace Velrozo.Calq
             // 
             // lockKeyDropdown
             // 
+            this.lockKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.lockKeyDropdown.Items.AddRange(new object[] {
             "",
             "Escape",
@@ -1193,6 +1194,7 @@ namespace Velrozo.Calq
             // 
             // clearMemoryKeyDropdown
             // 
+            this.clearMemoryKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.clearMemoryKeyDropdown.Items.AddRange(new object[] {
             "",
             "A",
@@ -1237,6 +1239,7 @@ namespace Velrozo.Calq
             // 
             // getMemoryKeyDropdown
             // 
+            this.getMemoryKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.getMemoryKeyDropdown.Items.AddRange(new object[] {
             "",
             "A",
@@ -1281,6 +1284,7 @@ namespace Velrozo.Calq
             // 
             // storeMemoryKeyDropdown
             // 
+            this.storeMemoryKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.storeMemoryKeyDropdown.Items.AddRange(new object[] {
             "",
             "A",
@@ -1325,6 +1329,7 @@ namespace Velrozo.Calq
             // 
             // hideKeyDropdown
             // 
+            this.hideKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.hideKeyDropdown.Items.AddRange(new object[] {
             "",
             "Escape",
@@ -1371,6 +1376,7 @@ namespace Velrozo.Calq
             // 
             // quitKeyDropdown
             // 
+            this.quitKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.quitKeyDropdown.Items.AddRange(new object[] {
             "",
             "Escape",
@@ -1417,6 +1423,7 @@ namespace Velrozo.Calq
             // 
             // clearKeyDropdown
             // 
+            this.clearKeyDropdown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.clearKeyDropdown.Items.AddRange(new object[] {
             "",
             "Escape",
