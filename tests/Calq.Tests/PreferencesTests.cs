@@ -32,9 +32,8 @@ namespace Calq.Tests
 			Control<TabControl>("preferenceTab").SelectedIndex = 2;
 			Prefs.Show();
 			Assert.True(Until(() => Prefs.Visible));
-			Xdotool(string.Format("mousemove {0} {1}", Prefs.Left + Prefs.Width / 2, Prefs.Top + Prefs.Height / 2));
 			Assert.True(Until(() => key.Focus()));
-			Xdotool("type t");
+			Xdotool("type --window " + key.Handle + " t");
 			Assert.True(Until(() => key.Text == "t"));
 			Control<TextBox>("stdCalcText1").Text = "*2";
 			PressOk();
@@ -42,6 +41,20 @@ namespace Calq.Tests
 			Form.Type("3t=");
 
 			Assert.Equal("6", Shown);
+		}
+
+		[Fact]
+		public void ActionKeyTypedIntoItsBoxIsChosenFromTheList()
+		{
+			ComboBox lockKey = Control<ComboBox>("lockKeyDropdown");
+			Control<TabControl>("preferenceTab").SelectedIndex = 2;
+			Prefs.Show();
+			Assert.True(Until(() => lockKey.Focus()));
+			Xdotool("type --window " + lockKey.Handle + " m");
+			Assert.True(Until(() => lockKey.Text == "M"));
+			PressOk();
+
+			Assert.Equal("M", Prefs.LockKey);
 		}
 
 		[Fact]
