@@ -118,6 +118,16 @@ namespace Calq.Tests
 		}
 
 		/// <summary>
+		/// Whether the X server shows the control's window: Mono maps it as its message loop runs
+		/// </summary>
+		protected static bool Viewable(Control control)
+		{
+			ProcessStartInfo start = new ProcessStartInfo("xwininfo", "-id " + control.Handle) { RedirectStandardOutput = true, UseShellExecute = false };
+			using (Process xwininfo = Process.Start(start))
+				return xwininfo.StandardOutput.ReadToEnd().Contains("IsViewable");
+		}
+
+		/// <summary>
 		/// Runs the message loop until done() holds, for at most five seconds
 		/// </summary>
 		protected static bool Until(Func<bool> done)

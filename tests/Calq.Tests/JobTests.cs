@@ -106,7 +106,7 @@ namespace Calq.Tests
 		public void CtrlVTypesTheClipboardAndCtrlCCopiesTheShownValue()
 		{
 			Form.ShowPanel();
-			Assert.True(Until(() => Form.Visible));
+			Assert.True(Until(() => Viewable(Form)));
 			Xdotool(string.Format("mousemove {0} {1}", Form.Left + Form.Width / 2, Form.Top + Form.Height / 2));
 			Clipboard.SetText("5/2");
 
