@@ -8,6 +8,18 @@ namespace Calq.Tests
 	/// </summary>
 	public class PreferencesTests : CalqTest
 	{
+		/// <summary>
+		/// Types the keys into a box of the Keys tab, through the box's X window
+		/// </summary>
+		private void TypeInto(ComboBox box, string keys)
+		{
+			Control<TabControl>("preferenceTab").SelectedIndex = 2;
+			Prefs.Show();
+			Assert.True(Until(() => Prefs.Visible));
+			Assert.True(Until(() => box.Focus()));
+			Xdotool("type --window " + box.Handle + " " + keys);
+		}
+
 		[Fact]
 		public void KeyGivenToOneActionIsTakenOffTheOthers()
 		{
@@ -29,11 +41,7 @@ namespace Calq.Tests
 		public void StandardCalculationKeyTypedInLowerCaseIsTaken()
 		{
 			ComboBox key = Control<ComboBox>("stdCalcKey1");
-			Control<TabControl>("preferenceTab").SelectedIndex = 2;
-			Prefs.Show();
-			Assert.True(Until(() => Prefs.Visible));
-			Assert.True(Until(() => key.Focus()));
-			Xdotool("type --window " + key.Handle + " t");
+			TypeInto(key, "t");
 			Assert.True(Until(() => key.Text == "t"));
 			Control<TextBox>("stdCalcText1").Text = "*2";
 			PressOk();
@@ -47,10 +55,7 @@ namespace Calq.Tests
 		public void ActionKeyTypedIntoItsBoxIsChosenFromTheList()
 		{
 			ComboBox lockKey = Control<ComboBox>("lockKeyDropdown");
-			Control<TabControl>("preferenceTab").SelectedIndex = 2;
-			Prefs.Show();
-			Assert.True(Until(() => lockKey.Focus()));
-			Xdotool("type --window " + lockKey.Handle + " m");
+			TypeInto(lockKey, "m");
 			Assert.True(Until(() => lockKey.Text == "M"));
 			PressOk();
 
