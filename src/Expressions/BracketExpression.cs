@@ -62,7 +62,7 @@ namespace Velrozo.Calq.Expressions
 							// In immediate mode the bracket is replaced by its result, so it
 							// leaves no bracket node behind.
 							if (CalqForm.Prefs.CalculateImmediately)
-								return (Expression)subExpression.Calculate();
+								return subExpression.Calculate();
 							else
 								closed = true;
 							return this;
@@ -149,7 +149,7 @@ namespace Velrozo.Calq.Expressions
 				return newExp;
 			}
 			else
-				subExpression = (Expression)subExpression.AddCharacter(ch);
+				subExpression = subExpression.AddCharacter(ch);
 			return this;
 		}
 

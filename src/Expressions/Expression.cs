@@ -149,8 +149,6 @@ namespace Velrozo.Calq.Expressions
 		public override Expression AddCharacter(char ch)
 		{
 			ComplexExpression newExp = null;
-			NullExpression nullExp = new NullExpression();
-			BracketExpression openBracket = new BracketExpression();
 
 			// The type checks below look at the deepest rightmost leaf, so "2*-" reads as a
 			// pending negative number and not two operators.
@@ -159,7 +157,7 @@ namespace Velrozo.Calq.Expressions
 			// check if an open bracket lies on the right side, however deep
 			if (righthand.DeeperBracket)
 			{
-				SetRighthand((Expression)righthand.AddCharacter(ch));
+				SetRighthand(righthand.AddCharacter(ch));
 				return this;
 			}
 
@@ -169,7 +167,7 @@ namespace Velrozo.Calq.Expressions
 				{
 					// An operator is accepted only after a non-empty operand; a lone "-" does not
 					// count, so "2*-+" drops the plus.
-					if (rightestChild.GetType() != nullExp.GetType() && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
+					if (rightestChild.GetType() != typeof(NullExpression) && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
 					{
 						newExp = new AddExpression();
 					}
@@ -177,7 +175,7 @@ namespace Velrozo.Calq.Expressions
 				}
 				case '*':
 				{
-					if (rightestChild.GetType() != nullExp.GetType() && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
+					if (rightestChild.GetType() != typeof(NullExpression) && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
 					{
 						newExp = new MultiplyExpression();
 					}
@@ -185,7 +183,7 @@ namespace Velrozo.Calq.Expressions
 				}
 				case '/':
 				{
-					if (rightestChild.GetType() != nullExp.GetType() && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
+					if (rightestChild.GetType() != typeof(NullExpression) && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
 					{
 						newExp = new DivideExpression();
 					}
@@ -193,7 +191,7 @@ namespace Velrozo.Calq.Expressions
 				}
 				case '^':
 				{
-					if (rightestChild.GetType() != nullExp.GetType() && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
+					if (rightestChild.GetType() != typeof(NullExpression) && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
 					{
 						newExp = new ExponentExpression();
 					}
@@ -210,7 +208,7 @@ namespace Velrozo.Calq.Expressions
 						// standard calculations
 						return lefthand;
 					}
-					SetRighthand((Expression)righthand.AddCharacter(ch));
+					SetRighthand(righthand.AddCharacter(ch));
 					break;
 				}
 				case '(':
@@ -221,7 +219,7 @@ namespace Velrozo.Calq.Expressions
 					}
 					else
 					{
-						SetRighthand((Expression)righthand.AddCharacter(ch));
+						SetRighthand(righthand.AddCharacter(ch));
 					}
 					break;
 				}
@@ -229,27 +227,27 @@ namespace Velrozo.Calq.Expressions
 				// the right side.
 				case '-':
 				{
-					if (rightestChild.GetType() != nullExp.GetType() && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
+					if (rightestChild.GetType() != typeof(NullExpression) && rightestChild.StringValue.Length > 0 && rightestChild.StringValue != "-")
 					{
 						newExp = new SubtractExpression();
 					}
 					else
 					{
-						if (righthand.GetType() == nullExp.GetType())
+						if (righthand.GetType() == typeof(NullExpression))
 						{
 							SetRighthand(new NumberExpression());
 						}
-						SetRighthand((Expression)righthand.AddCharacter(ch));
+						SetRighthand(righthand.AddCharacter(ch));
 					}
 					break;
 				}
 				default:
 				{
-					if (righthand.GetType() == nullExp.GetType())
+					if (righthand.GetType() == typeof(NullExpression))
 					{
 						SetRighthand(new NumberExpression());
 					}
-					SetRighthand((Expression)righthand.AddCharacter(ch));
+					SetRighthand(righthand.AddCharacter(ch));
 					break;
 				}
 
@@ -262,14 +260,14 @@ namespace Velrozo.Calq.Expressions
 				// gives (2*3)+.
 				if (newExp.Priority > Priority)
 				{
-					SetRighthand((Expression)righthand.AddCharacter(ch));
+					SetRighthand(righthand.AddCharacter(ch));
 				}
 				else
 				{
 					// With CalculateImmediately the finished left side is collapsed to a number
 					// first, so "2*3+" keeps 6 as its left side.
 					if (CalqForm.Prefs.CalculateImmediately)
-						newExp.SetLefthand((Expression)Calculate());
+						newExp.SetLefthand(Calculate());
 					else
 						newExp.SetLefthand(this);
 					return newExp;
@@ -301,13 +299,12 @@ namespace Velrozo.Calq.Expressions
 		/// </summary>
 		public override Expression Calculate()
 		{
-			NumberExpression number = new NumberExpression();
 			SetLefthand(lefthand.Calculate());
 			SetRighthand(righthand.Calculate());
 			// The node collapses only when both sides are plain numbers; a bracket left open keeps
 			// the tree.
-			if (lefthand.GetType() == number.GetType() && 
-				righthand.GetType() == number.GetType())
+			if (lefthand.GetType() == typeof(NumberExpression) && 
+				righthand.GetType() == typeof(NumberExpression))
 			{
 				NumberExpression newExp = new NumberExpression();
 				newExp.DoubleValue = DoubleValue;

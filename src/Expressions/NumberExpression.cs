@@ -88,7 +88,7 @@ namespace Velrozo.Calq.Expressions
 						if (ch == '\b')
 							return this;
 
-						if (ch >= (char)48 && ch <= (char)57)
+						if (ch >= '0' && ch <= '9')
 						{
 							freeze = new NumberExpression();
 							freeze.AddDigit(ch);
@@ -114,7 +114,7 @@ namespace Velrozo.Calq.Expressions
 
 		private void AddDigit(char ch)
 		{
-			if (ch >= (char)'0' && ch <= (char)'9')
+			if (ch >= '0' && ch <= '9')
 			{
 				// A lone leading zero is replaced, so typing 0 then 5 gives "5", not "05".
 				if (number == "0")
