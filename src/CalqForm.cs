@@ -300,17 +300,17 @@ namespace Velrozo.Calq
 		{
 			// Escape either quits, when it is the quit key, or is passed to the panel as the
 			// "Escape" special key.
-			if (e.KeyChar == (char)27)
+			if (e.KeyChar == (char)Keys.Escape)
 			{
-				string quitkey = "Escape";
-				if (quitkey == CalqForm.Prefs.QuitKey)
+				string escapeKey = "Escape";
+				if (escapeKey == CalqForm.Prefs.QuitKey)
 				{
 					notifyIcon.Visible = false;
 					Application.Exit();
 				}
 				else
 				{
-					calqPanel.AddSpecialCharacter(quitkey);
+					calqPanel.AddSpecialCharacter(escapeKey);
 				}
 			}
 			// The key is upper-cased, so the quit key matches in either case.
