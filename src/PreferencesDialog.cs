@@ -112,8 +112,7 @@ namespace Velrozo.Calq
             // makes this return null and the Bitmap constructor fail.
             Stream s = a.GetManifestResourceStream("Calq.calq.gif");
 
-            Bitmap bmp = new Bitmap(s);
-            calqImage.Image = (Image)bmp;
+            calqImage.Image = new Bitmap(s);
 
             int dropDownCounter = 0;
             // The array order fixes the row order: entries 0–4 are the left column and 5–9 the
@@ -158,7 +157,7 @@ namespace Velrozo.Calq
                     prefs = (PreferenceData)formatter.Deserialize(stream);
                 }
             }
-            catch (Exception e) 
+            catch (Exception)
             {
                 // These defaults have to stay inside the control ranges used by InitializeData.
                 // Transparency must be 55–255, hideDelay 1.0–10.0 (slider 10–100), and precision
@@ -1643,7 +1642,7 @@ namespace Velrozo.Calq
                 (prefs.hotkey <= Shortcut.Ctrl9))
             {
                 ctrlCheckbox.Checked = true;
-                shiftCheckbox.Checked = false; ;
+                shiftCheckbox.Checked = false;
 
                 hotkeyDropdown.SelectedItem = "0";
                 hotkeyDropdown.SelectedIndex = hotkeyDropdown.SelectedIndex + ((int)prefs.hotkey - (int)Shortcut.Ctrl0);
@@ -1688,11 +1687,11 @@ namespace Velrozo.Calq
                 stdCalcText[key].Text = entry.Value.ToString();
                 key++;
 
-                if (key >= 10)
+                if (key >= stdCalcKey.Length)
                     break;
             }
             // Clears the unused rows so that no text lingers from the designer or an earlier fill.
-            for (; key < 10; key++)
+            for (; key < stdCalcKey.Length; key++)
             {
                 stdCalcKey[key].SelectedItem = "";
                 stdCalcText[key].Text = "";
@@ -2020,7 +2019,7 @@ namespace Velrozo.Calq
             prefs.standardCalculations.Clear();
             // A row is kept only when both key and text are non-empty. If a key appears twice, the
             // first row wins and later rows are dropped.
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < stdCalcKey.Length; i++)
             {
                 // The key is read from Text rather than SelectedItem, so a letter typed into the
                 // box is also accepted.
@@ -2075,7 +2074,7 @@ namespace Velrozo.Calq
             if (dropdown != clearMemoryKeyDropdown && clearMemoryKeyDropdown.SelectedItem == dropdown.SelectedItem)
                 clearMemoryKeyDropdown.SelectedItem = "";
 
-            for (int i = 0; i < 10; i++)
+            for (int i = 0; i < stdCalcKey.Length; i++)
             {
                 if (dropdown != stdCalcKey[i] && stdCalcKey[i].SelectedItem == dropdown.SelectedItem)
                 {
