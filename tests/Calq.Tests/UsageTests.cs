@@ -7,9 +7,9 @@ using Xunit;
 namespace Calq.Tests
 {
 	/// <summary>
-	/// One test a job of the calculator, through CalqForm as Main creates it
+	/// What a user does with the calculator, a test each, through CalqForm as Main creates it
 	/// </summary>
-	public class JobTests : CalqTest
+	public class UsageTests : CalqTest
 	{
 		[Fact]
 		public void StartsInTheTrayWithNoWindow()
